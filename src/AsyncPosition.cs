@@ -1,0 +1,9 @@
+using Entitas;
+
+/// <summary>
+/// Flag component with no fields; only its presence on an entity matters.
+/// </summary>
+[Game]
+public class AsyncPosition : IComponent
+{
+}

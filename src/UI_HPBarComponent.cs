@@ -1,0 +1,11 @@
+using Entitas;
+
+/// <summary>
+/// Percent is an integer, so fractional percentages cannot be stored.
+/// </summary>
+[Game]
+public class UI_HPBarComponent : IComponent
+{
+    public int BaseID;
+    public int Percent;
+}
