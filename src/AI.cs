@@ -406,10 +406,10 @@ public class System_AIBattle : IExecuteSystem
 
                             int targetID = -1;
                             List<GameEntity> targets = new List<GameEntity>();
-                            // Player-side units look through the active characters and everything
+                            // Monster-side units look through the active characters and everything
                             // else looks through the monster list. Same-type candidates are
                             // filtered out below.
-                            if (entity.characterType.GetCommonCharType() == CommonCharType.Player)
+                            if (entity.characterType.GetCommonCharType() == CommonCharType.Monster)
                             {
 
                                 int[] ids = System_PlayerInit.g_AccountInfo.GetUseCharacterIDs();

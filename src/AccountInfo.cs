@@ -54,8 +54,8 @@ public class AccountInfo
     }
 
     /// <summary>
-    /// Sums rune Str/Dex/Wis over every socket of every skill. TargetID only gates the early
-    /// return; the runes summed come from the currently selected character.
+    /// Sums rune Str/Dex/Wis over every socket of every skill of TargetID; an unknown or -1 target
+    /// yields all zeros.
     /// </summary>
     public Loader_RuneInfo GetRuneTotalAddStat(int TargetID)
     {
@@ -65,12 +65,7 @@ public class AccountInfo
         PlayerCharacterInfo targetInfo = GetUseCharacter(TargetID);
         if (targetInfo == null) return(RuneAddStat);
 
-        int selectID = System_PlayerInit.g_AccountInfo.GetActiveCharacterID();
-        PlayerCharacterInfo selectInfo = System_PlayerInit.g_AccountInfo.GetUseCharacter(selectID);
-
-        // selectInfo is null when no character is active or the selection is not in UseCharacters,
-        // and this loop then throws.
-        foreach (var skill in selectInfo.skills.SkillList)
+        foreach (var skill in targetInfo.skills.SkillList)
         {
             if (skill.Socket == null) continue;
             foreach (var runeInfo in skill.Socket)
@@ -246,7 +241,7 @@ public class AccountInfo
         
         // These components are removed before being added again because Add on a component the
         // entity already has would fail.
-        newEntity.RemoveUseSkillIndex();
+        if (newEntity.hasUseSkillIndex) newEntity.RemoveUseSkillIndex();
         newEntity.RemoveCharacterStat();
         newEntity.RemoveCharacterType();
         newEntity.RemoveAIBattle();

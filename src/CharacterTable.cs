@@ -12,7 +12,7 @@ public enum CharacterType
 public enum MoveType
 {
     Collision,      //Default
-    FreeMove,
+    NormalMove,
     AStarMove,      //A* Path Finding 알고리즘 순서 이동
     CollisionLinearMove,
     FollowCircleMove

@@ -221,7 +221,7 @@ public class EntityModel
         }
 
         // A character with no charge effect set gets no entity at all.
-        if(chargePrefab == Prefab.NULL)
+        if(chargePrefab == Prefab.None)
         {
             entity.Remove();
             return null;
@@ -241,7 +241,7 @@ public class EntityModel
     /// spread repeated casts between StartDir and EndDir. maxLoop must be non-zero whenever
     /// StartDir or EndDir is set.
     /// </summary>
-    public static GameEntity SkillEntityModel(GameEntity entity, GameEntity baseEntity , Loader_SkillInfo skillInfo , int nowLoop , int maxLoop,  int SkillLevel, bool hitSkillPositon = false)
+    public static GameEntity SkillEntityModel(GameEntity entity, GameEntity baseEntity , Loader_SkillInfo skillInfo , int nowLoop , int maxLoop,  int SkillLevel = 0, bool hitSkillPositon = false)
     {
         //타겟이 필요한 기술이라면 정해진 타겟이 없을시 스킬 생성 취소
         if (!baseEntity.hasTargetID)

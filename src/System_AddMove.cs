@@ -29,7 +29,7 @@ public class System_AddMove : IExecuteSystem
             float finalSpeed = entitiy.speed.speed;
             if (entitiy.hasAIBattle && entitiy.hasSkillOption_Slow)
             {
-                finalSpeed -= entitiy.skillOption_Slow.Speed;
+                finalSpeed -= (float)entitiy.skillOption_Slow.Speed;
                 if (finalSpeed <= 0)
                     finalSpeed = 0;
             }

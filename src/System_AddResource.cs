@@ -104,8 +104,8 @@ public class System_AddResource : ReactiveSystem<GameEntity>
                     if(entity.hasSkillOption_SizeUp)
                     {
                         Vector3 changeScale =  instanceObj.transform.localScale;
-                        changeScale.x += entity.skillOption_SizeUp.Size;
-                        changeScale.y += entity.skillOption_SizeUp.Size;
+                        changeScale.x += (float)entity.skillOption_SizeUp.Size;
+                        changeScale.y += (float)entity.skillOption_SizeUp.Size;
 
                         instanceObj.transform.localScale = changeScale;
                     }

@@ -62,7 +62,7 @@ public class System_Move : IExecuteSystem
             {
                 // Slow only applies to entities with AIBattle, and speed is clamped at zero so it
                 // never moves backwards.
-                finalSpeed -= entitiy.skillOption_Slow.Speed;
+                finalSpeed -= (float)entitiy.skillOption_Slow.Speed;
                 if (finalSpeed <= 0)
                     finalSpeed = 0;
             }

@@ -1,0 +1,7 @@
+/// <summary>
+/// Last error of the title screen.
+/// </summary>
+public static class LobbyDebug
+{
+    public static string debugText;
+}
