@@ -149,6 +149,11 @@ public static class Program
                 stat.Level, (int)stat.MinHP, (int)stat.MaxHP, Mathf.FloorToInt(e.position.value.x / 16 + 0.5f),
                 Mathf.FloorToInt(e.position.value.y / 16 + 0.5f), e.isDieCharacter ? "  (down)" : ""));
         }
+        GameObject canvas = GameObject.FindGameObjectWithTag("Canvas");
+        if (canvas != null)
+            lines.Add("open panels: " + string.Join(", ", Host.LiveObjects
+                .Where(o => o.activeSelf && o.transform.parent == canvas.transform && o.GetComponent<UnityEngine.UI.Image>() != null)
+                .Select(o => o.name)));
         GameObject uiRoot = GameObject.FindGameObjectWithTag("UIRoot");
         if (uiRoot != null)
         {
