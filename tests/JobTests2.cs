@@ -105,6 +105,8 @@ public class JobTests2
         int id = Account.UseCharacters[2].EntityID;
         Account.UseCharacters[2].EquipInfo.Add(new EquipmentCommon { ID = 5001, Str = 3 });
         Account.UseCharacters.Reverse(); // JobChange puts the party back in base-job order
+        GameEntity knight = EntityGenerator.GetEntity(id);
+        if (knight.hasUseSkillIndex) knight.RemoveUseSkillIndex(); // no skill drawn, as while no enemy is in sight
 
         Account.JobChange(id, 311, 3011);
         GameEntity paladin = EntityGenerator.GetEntity(id);

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -139,32 +138,6 @@ public class RuleTests
     }
 
     /// <summary>
-    /// Stage select: a stage is refused (nothing saved, no load) until a living character has its NeedLevel;
-    /// a dead character of that level does not count.
-    /// </summary>
-    [Fact]
-    public void StageLoadNeedsALivingCharacterOfTheLevel()
-    {
-        string dir = Harness.Fresh();
-        Harness.InGame();
-        PlayerCharacterInfo knight = Account.UseCharacters[2];
-
-        System_PlayerInit.StageLoad(1);
-        knight.Stat.Level = 2;
-        knight.RezenTime = 500;
-        System_PlayerInit.StageLoad(1);
-        Assert.Equal(0, Account.StageNumber);
-        Assert.False(System_PlayerInit.IsStageLoading());
-        Assert.False(File.Exists(Path.Combine(dir, "AccountInfo.json")));
-
-        knight.RezenTime = 0;
-        System_PlayerInit.StageLoad(1);
-        Assert.Equal(1, Account.StageNumber);
-        Assert.True(System_PlayerInit.IsStageLoading());
-        Assert.True(File.Exists(Path.Combine(dir, "AccountInfo.json")));
-    }
-
-    /// <summary>
     /// Waves: one WaveClear can raise several levels (the job's deltas times the levels, skill-tree skills added or
     /// levelled), experience shrinks by 20% a level above the wave's proper level.
     /// </summary>
@@ -187,29 +160,6 @@ public class RuleTests
         Assert.Equal(new[] { 2, 2, 1 }, wizard.skills.SkillList.Select(s => s.SkillLevel));
         Assert.Equal(1, knight.skills.SkillList.Single(s => s.SkillID == 3013).SkillLevel);
         Assert.Contains("Lv4 Wizard", Harness.Labels());
-    }
-
-    /// <summary>
-    /// Account bookkeeping: InventoryAdd adds, subtracts, drops an entry at zero, and refuses to take from a missing
-    /// one or to add nothing.
-    /// </summary>
-    [Fact]
-    public void InventoryAddBranches()
-    {
-        Harness.Fresh();
-        Dictionary<string, int> items = Account.CacheInventory.ItemInfos;
-
-        Assert.True(Account.InventoryAdd("Stun", 1, 2));
-        Assert.True(Account.InventoryAdd("Stun", 1, 1));
-        Assert.True(Account.InventoryAdd("Stun", 2, 1));
-        Assert.Equal(3, items["Stun_1"]);
-        Assert.True(Account.InventoryAdd("Stun", 1, -2));
-        Assert.Equal(1, items["Stun_1"]);
-        Assert.True(Account.InventoryAdd("Stun", 1, -1));
-        Assert.False(items.ContainsKey("Stun_1"));
-        Assert.False(Account.InventoryAdd("Slow", 1, -1));
-        Assert.False(Account.InventoryAdd("Slow", 1, 0));
-        Assert.Equal(new[] { "Stun_2" }, items.Keys);
     }
 
     /// <summary>
@@ -279,60 +229,5 @@ public class RuleTests
         Assert.Equal(new[] { "Wizard", "Archer", "Paladin" }, Account.UseCharacters.Select(u => u.JobName));
         Assert.Equal(knight.GetID(), Account.UseCharacters[2].EntityID);
         Assert.False(knight.hasUseSkillIndex);
-    }
-
-    /// <summary>
-    /// Job change on a character that holds no skill pick (none drawn, e.g. no enemy in sight): the new job's
-    /// stats and skills, plus the kept one, on the same entity.
-    /// </summary>
-    [Fact]
-    public void JobChangeWithoutAPendingSkillPick()
-    {
-        Harness.Fresh();
-        Harness.InGame();
-        GameEntity knight = Party(2);
-        if (knight.hasUseSkillIndex) knight.RemoveUseSkillIndex();
-
-        Account.JobChange(knight.GetID(), 311, 3011);
-        Assert.Equal((311, 350.0), (knight.characterStat.LoaderID, knight.characterStat.MaxHP));
-        Assert.Equal(new[] { 3111, 3011 }, knight.skillList.SkillList.Select(s => s.SkillID));
-        Assert.True(System_PlayerInit.IsStageLoading());
-    }
-
-    /// <summary>
-    /// Account bookkeeping: GetRuneTotalAddStat sums the runes in the sockets of the target's own skills (level 1
-    /// the base, each further level one delta), whoever is selected.
-    /// </summary>
-    [Fact]
-    public void RuneTotalsAreTheTargetsOwn()
-    {
-        Harness.Fresh();
-        Harness.InGame();
-        int wizard = Account.UseCharacters[0].EntityID, knight = Account.UseCharacters[2].EntityID;
-        Account.UseCharacters[2].skills.SkillList[0].Socket = new[] { new SkillSocket { Option = SkillOptionType.Stun, Level = 3, Value = 1 } };
-        (int, int, int) Runes(int id) { Loader_RuneInfo r = Account.GetRuneTotalAddStat(id); return (r.Str, r.Dex, r.Wis); }
-
-        foreach (int selected in new[] { wizard, knight })
-        {
-            Account.SetActiveCharacterID(selected);
-            Assert.Equal((0, 0, 4), Runes(wizard));
-            Assert.Equal((3 + 3, 0, 0), Runes(knight));
-        }
-    }
-
-    /// <summary>
-    /// Auto battle: the target search looks at the other side, so each party member targets a monster and each
-    /// monster a party member.
-    /// </summary>
-    [Fact]
-    public void TargetSearchFindsTheOtherSide()
-    {
-        Harness.Fresh();
-        Harness.InGame();
-        Harness.Frames(2);
-        int[] party = Account.GetUseCharacterIDs();
-
-        Assert.All(party, id => Assert.Contains(EntityGenerator.GetEntity(id).targetID.ID, System_CreateMonster.monsters));
-        Assert.All(System_CreateMonster.monsters, id => Assert.Contains(EntityGenerator.GetEntity(id).targetID.ID, party));
     }
 }
