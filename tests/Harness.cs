@@ -13,6 +13,12 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public static class Harness
 {
+    public static AccountInfo Account => System_PlayerInit.g_AccountInfo;
+
+    public static GameEntity[] Party() => Account.UseCharacters.Select(u => EntityGenerator.GetEntity(u.EntityID)).ToArray();
+
+    public static Vector2 Tile(GameEntity e) => MoveLogic.MinMaxVector(e.position.value);
+
     public static string Fresh(int seed = 1)
     {
         Host.DestroyAll();

@@ -4,19 +4,14 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Harness;
 
 /// <summary>
 /// One test a job (jobs 1 to 8 of JOBS.md), through the scenes and systems as the game joins them.
 /// </summary>
 public class JobTests
 {
-    static AccountInfo Account => System_PlayerInit.g_AccountInfo;
-
-    static GameEntity[] Party() => Account.UseCharacters.Select(u => EntityGenerator.GetEntity(u.EntityID)).ToArray();
-
     static GameEntity[] Monsters() => System_CreateMonster.monsters.Select(EntityGenerator.GetEntity).ToArray();
-
-    static Vector2 Tile(GameEntity e) => MoveLogic.MinMaxVector(e.position.value);
 
     static SpriteRenderer Sprite(GameEntity e) => e.view.gameObject.GetComponent<SpriteRenderer>();
 

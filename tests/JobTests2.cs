@@ -4,11 +4,10 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Harness;
 
 public class JobTests2
 {
-    static AccountInfo Account { get { return System_PlayerInit.g_AccountInfo; } }
-
     static void Click(float x, float y)
     {
         Input.mousePosition = new Vector3(x, y, 0);
@@ -29,12 +28,6 @@ public class JobTests2
     {
         return Host.LiveObjects.First(o => o.name.StartsWith(prefab)
             && o.transform.position.x == x * 16 && o.transform.position.y == y * 16);
-    }
-
-    static (int, int) Tile(GameEntity e)
-    {
-        Vector2 t = MoveLogic.MinMaxVector(e.position.value);
-        return ((int)t.x, (int)t.y);
     }
 
     /// <summary>Job 9: StageLoad refuses a stage no living character has the level for; otherwise saves and loads step by step.</summary>
@@ -84,7 +77,7 @@ public class JobTests2
         // Camera at world (816,816), screen centre (320,480): tile (x,y) is at screen (16x - 496, 16y - 336).
         Click(16 * 45 - 496, 16 * 50 - 336);
         Harness.Frames(5);
-        Assert.Equal((50, 50), Tile(wizard));
+        Assert.Equal(new Vector2(50, 50), Tile(wizard));
 
         Click(16 * 43 - 496, 16 * 50 - 336);
         Assert.True(wizard.hasFixedTargetMove);
@@ -93,7 +86,7 @@ public class JobTests2
             Assert.False(MoveLogic.IsWallTile(wizard.position.value, 16));
             return !wizard.hasFixedTargetMove;
         }, 400));
-        Assert.Equal((43, 50), Tile(wizard));
+        Assert.Equal(new Vector2(43, 50), Tile(wizard));
     }
 
     /// <summary>Job 11: JobChange turns the Knight into a Paladin on the same entity, keeps the chosen skill and the party order, returns the equipment.</summary>

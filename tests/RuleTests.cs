@@ -2,16 +2,13 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Harness;
 
 /// <summary>
 /// The rules, branches and error paths the jobs rest on, through the game's own classes.
 /// </summary>
 public class RuleTests
 {
-    static AccountInfo Account => System_PlayerInit.g_AccountInfo;
-
-    static GameEntity Party(int index) => EntityGenerator.GetEntity(Account.UseCharacters[index].EntityID);
-
     static GameEntity Goblin() => Harness.Units(CharacterType.Monster).First(m => m.characterStat.LoaderID == 902);
 
     /// <summary>
@@ -70,7 +67,7 @@ public class RuleTests
     {
         Harness.Fresh();
         Harness.InGame();
-        GameEntity knight = Party(2), goblin = Goblin();
+        GameEntity knight = Party()[2], goblin = Goblin();
 
         Assert.Equal(33, Hit(knight, goblin, CharacterType.Player, 30, 5));
         goblin.characterStat.MagicalDefense = 50;
@@ -90,7 +87,7 @@ public class RuleTests
     {
         Harness.Fresh();
         Harness.InGame();
-        GameEntity wizard = Party(0), knight = Party(2), goblin = Goblin();
+        GameEntity wizard = Party()[0], knight = Party()[2], goblin = Goblin();
         CharacterStatComponent stat = knight.characterStat;
 
         stat.MinHP = stat.MaxHP - 100;
@@ -116,7 +113,7 @@ public class RuleTests
     {
         Harness.Fresh();
         Harness.InGame();
-        GameEntity wizard = Party(0);
+        GameEntity wizard = Party()[0];
         wizard.AddSkillOption_Stun(1);
         wizard.AddSkillOption_Oblivion(2);
         wizard.AddSkillOption_Slow(10, 3);
@@ -155,7 +152,7 @@ public class RuleTests
         Harness.Frames(1);
         Assert.Equal(new[] { 4, 3, 2 }, Account.UseCharacters.Select(u => u.Stat.Level));
         Assert.Equal(360, archer.Stat.Exp);
-        CharacterStatComponent seen = Party(0).characterStat;
+        CharacterStatComponent seen = Party()[0].characterStat;
         Assert.Equal((260, 11, 5, 26.0), ((int)seen.MaxHP, seen.Wis, seen.Dex, seen.MagicalDamage));
         Assert.Equal(new[] { 2, 2, 1 }, wizard.skills.SkillList.Select(s => s.SkillLevel));
         Assert.Equal(1, knight.skills.SkillList.Single(s => s.SkillID == 3013).SkillLevel);
@@ -194,11 +191,11 @@ public class RuleTests
     {
         Harness.Fresh();
         Harness.InGame();
-        Vector2 Tile(int x, int y) => new Vector2(x * 16, y * 16);
+        Vector2 Point(int x, int y) => new Vector2(x * 16, y * 16);
 
-        List<Vector2> path = MoveLogic.GetPath(Tile(44, 47), Tile(46, 47)).Select(n => new Vector2(n.X, n.Y)).ToList();
-        Assert.Equal(Tile(44, 47), path.First());
-        Assert.Equal(Tile(46, 47), path.Last());
+        List<Vector2> path = MoveLogic.GetPath(Point(44, 47), Point(46, 47)).Select(n => new Vector2(n.X, n.Y)).ToList();
+        Assert.Equal(Point(44, 47), path.First());
+        Assert.Equal(Point(46, 47), path.Last());
         Assert.All(path, p => Assert.False(MoveLogic.IsWallTile(p, 16)));
         Assert.Contains(path, p => p.y <= 39 * 16 || p.y >= 55 * 16);
         for (int i = 1; i < path.Count; i++)
@@ -207,8 +204,8 @@ public class RuleTests
             Assert.InRange(System.Math.Max(System.Math.Abs(b.x - a.x), System.Math.Abs(b.y - a.y)), 16, 16);
             Assert.False(MoveLogic.IsWallTile(new Vector2(a.x, b.y), 16) || MoveLogic.IsWallTile(new Vector2(b.x, a.y), 16));
         }
-        Assert.Null(MoveLogic.GetPath(Tile(44, 47), Tile(45, 47)));
-        Assert.Null(MoveLogic.GetPath(Tile(44, 47), Tile(60, 47)));
+        Assert.Null(MoveLogic.GetPath(Point(44, 47), Point(45, 47)));
+        Assert.Null(MoveLogic.GetPath(Point(44, 47), Point(60, 47)));
     }
 
     /// <summary>
@@ -222,7 +219,7 @@ public class RuleTests
         PlayerCharacterInfo archer = Account.UseCharacters[1];
         Account.UseCharacters.RemoveAt(1);
         Account.UseCharacters.Insert(0, archer);
-        GameEntity knight = Party(2);
+        GameEntity knight = Party()[2];
         if (!knight.hasUseSkillIndex) knight.AddUseSkillIndex(1);
 
         Account.JobChange(knight.GetID(), 311, 3011);
