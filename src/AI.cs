@@ -327,12 +327,12 @@ public class System_AIBattle : IExecuteSystem
 
                     EquipmentCommon equipmentTotalAddStat = System_PlayerInit.g_AccountInfo.GetEquipmentTotalAddStat(entity.GetID());
 
-                    // length holds the attack countdown from before the equipment adjustment. The
-                    // reduced AttackSpeed only affects later attacks.
+                    // length is the attack countdown: AttackSpeed less the equipment bonus. AttackSpeed
+                    // itself is left as it is.
                     double length = entity.characterStat.AttackSpeed;
                     if (equipmentTotalAddStat != null)
                     {
-                        entity.characterStat.AttackSpeed -= (equipmentTotalAddStat.AttackSpeed / 10);
+                        length -= (equipmentTotalAddStat.AttackSpeed / 10);
                         // Inside this branch a non-positive length is raised to 0.1. Without
                         // equipment stats the value stays as it was.
                         if (length <= 0)

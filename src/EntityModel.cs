@@ -193,7 +193,7 @@ public class EntityModel
         int offsetPosY = -1;
         
         entity.AddPosition(baseEntity.position.value);
-        entity.AddChildPositionSync(baseEntity.GetID(), OffsetPosX, offsetPosY);
+        entity.AddChildPositionSync(baseEntity.GetID(), offsetPosY, OffsetPosX);
         entity.AddReserveDestroy(DestroyTime);
         int LoaderID = baseEntity.characterStat.LoaderID;
 
@@ -467,9 +467,9 @@ public class EntityModel
         {
             int DexDamagePob = CommonMathLogic.CriticalPob(baseEntity.characterStat.Dex + equip.Dex + Rune.Dex);
             // Critical chance is per mille: CriticalPob 150 against Range(0,1000) crits when the
-            // roll is 0 to 150, which is 151 of 1000 outcomes.
+            // roll is 0 to 149, which is 150 of 1000 outcomes.
             int randomCriticalRange = Random.Range(0, 1000);
-            if (DexDamagePob >= randomCriticalRange)
+            if (DexDamagePob > randomCriticalRange)
             {
                 isCritical = true;
                 // A crit doubles both damage parts after conversion.

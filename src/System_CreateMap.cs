@@ -120,15 +120,14 @@ public class System_CreateMap : IExecuteSystem, IInitializeSystem
         Vector2 oldMin = oldMinMax[0];
         Vector2 oldMax = oldMinMax[1];
 
-        // The end bounds are exclusive, so the last row and column of each window are never
-        // toggled.
-        for (int y = (int)oldMin.y; y < oldMax.y; y++)
+        // The end bounds are inclusive, like the start bounds.
+        for (int y = (int)oldMin.y; y <= oldMax.y; y++)
         {
-            for (int x = (int)oldMin.x; x < oldMax.x; x++)
+            for (int x = (int)oldMin.x; x <= oldMax.x; x++)
             {
-                // tiles is filled row by row with the row length taken from the map width, and the
-                // same index math is used to show tiles again below.
-                int index = (y * MoveLogic.SizeH) + x;
+                // tiles is filled row by row with the row length taken from the map width (SizeW),
+                // and the same index math is used to show tiles again below.
+                int index = (y * MoveLogic.SizeW) + x;
                 GameEntity tile = tiles[index];
                 if (tile.hasView && tile.view.gameObject != null)
                 {
@@ -149,11 +148,11 @@ public class System_CreateMap : IExecuteSystem, IInitializeSystem
         Vector2 min = minMaxOffsetTile[0];
         Vector2 max = minMaxOffsetTile[1];
 
-        for (int y = (int)min.y; y < max.y; y++)
+        for (int y = (int)min.y; y <= max.y; y++)
         {
-            for (int x = (int)min.x; x < max.x; x++)
+            for (int x = (int)min.x; x <= max.x; x++)
             {
-                int index = (y * MoveLogic.SizeH) + x;
+                int index = (y * MoveLogic.SizeW) + x;
                 GameEntity tile = tiles[index];
                 if (tile.hasView && tile.view.gameObject != null)
                 {

@@ -33,7 +33,7 @@ public class System_CreateMonster : IExecuteSystem, IInitializeSystem
         foreach(var id in monsters)
         {
             var entity = EntityGenerator.GetEntity(id);
-            entity.Remove();
+            if (entity != null) entity.Remove();
         }
         monsters.Clear();
     }

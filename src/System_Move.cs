@@ -80,6 +80,7 @@ public class System_Move : IExecuteSystem
                     // Pops the reached node, and when none remains the whole move ends.
                     if (MoveLogic.RemoveFirstValue(entitiy.fixedTargetMove.path) == false)
                     {
+                        entitiy.ReplacePosition(target);
                         entitiy.fixedTargetMove.path = null;
                         entitiy.RemoveFixedTargetMove();
                     }

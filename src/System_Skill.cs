@@ -298,6 +298,7 @@ public class System_Skill : IExecuteSystem
                     // have no other effects.
                     if(ConvertDamage <= 0)
                     {
+                        UIEntity.Remove();
                         HitCreateSkillAdd(skillEntity);
                     }
                     else
@@ -388,14 +389,14 @@ public class System_Skill : IExecuteSystem
                                 double HealValue = ConvertDamage * (skillEntity.skillOption_BloodSucking.Percent/100.0);
 
                                 baseEntity.characterStat.MinHP += HealValue;
-                                // The heal number is shown only when healing goes past MaxHP, and
-                                // HP is then capped at MaxHP.
+                                // The heal number is shown on every life-steal, and HP is capped at
+                                // MaxHP.
+                                var UISpirteEntity = EntityGenerator.AddEntity(gameContexts);
                                 if (baseEntity.characterStat.MinHP > baseEntity.characterStat.MaxHP)
                                 {
-                                    var UISpirteEntity = EntityGenerator.AddEntity(gameContexts);
                                     baseEntity.characterStat.MinHP = baseEntity.characterStat.MaxHP;
-                                    EntityModel.UI_DamageMetterEntityModel(UISpirteEntity, Prefab.DamageMetter_03, HealValue, baseEntity.position.value);
                                 }
+                                EntityModel.UI_DamageMetterEntityModel(UISpirteEntity, Prefab.DamageMetter_03, HealValue, baseEntity.position.value);
                             }
                         }
 

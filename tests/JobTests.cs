@@ -115,6 +115,12 @@ public class JobTests
             charged |= Host.LiveObjects.Any(o => o.activeInHierarchy && (o.name == "Blue_01" || o.name == "Yellow_01"));
             if (firstCast < 0 && System_Skill.skills.Any(s => s.hasSkill && ids.Contains(s.skill.baseID)))
                 firstCast = frame;
+            // A charge effect sits 6 left of and 1 below its caster.
+            foreach (GameEntity effect in EntityGenerator.entites.Values.Where(e => e.hasChildPositionSync && e.hasResource && (e.resource.name == "Blue_01" || e.resource.name == "Yellow_01")))
+            {
+                Vector2 caster = EntityGenerator.GetEntity(effect.childPositionSync.BaseID).position.value;
+                Assert.Equal((caster.x - 6, caster.y - 1), (effect.position.value.x, effect.position.value.y));
+            }
         }
         // No cast before 2 s of charge and the 0.5 s attack countdown.
         Assert.InRange(firstCast, 26, 60);
@@ -123,6 +129,11 @@ public class JobTests
         Assert.Contains(labels, l => l == "Frost Arrow" || l == "Arrow Rain" || l == "Spirit Slime");
         Assert.DoesNotContain(labels, l => l == "Drain Slash" || l == "Whirlwind" || l == "Shield Bash");
         Assert.All(Monsters(), m => Assert.Contains(m.targetID.ID, ids));
+
+        // Equipment attack speed shortens each countdown but leaves the character's AttackSpeed as it is.
+        Account.UseCharacters[1].EquipInfo.Add(new EquipmentCommon { AttackSpeed = 10 });
+        Harness.Frames(60);
+        Assert.Equal(0.5, party[1].characterStat.AttackSpeed);
     }
 
     /// <summary>Job 4: hits land less defence, with a number and a flash that fades; a heal raises an ally.</summary>

@@ -213,7 +213,7 @@ public class JobTests2
         Harness.InGame();
         Account.AutoChange(); // the Wizard stands still at tile (50,50)
         Harness.Frames(1);
-        // 11 tiles to either side: from x 50 the tiles 39 to 54 are shown.
+        // 11 tiles to either side: from x 50 the tiles 39 to 55 (the map's last) are shown.
         Assert.True(MapObject("Tile_01", 39, 50).activeSelf && MapObject("Object_", 47, 47).activeSelf);
         Assert.False(MapObject("Tile_01", 38, 50).activeSelf || MapObject("Object_", 8, 40).activeSelf);
 
@@ -225,6 +225,17 @@ public class JobTests2
         Harness.Frames(1);
         Assert.True(MapObject("Tile_01", 36, 50).activeSelf);
         Assert.False(MapObject("Tile_01", 52, 50).activeSelf);
+
+        // A map 56 wide and 60 high: its rows are 56 tiles long.
+        string grid = string.Concat(Enumerable.Repeat("0,", 56 * 60 + 1));
+        File.WriteAllText(Path.Combine(System.AppContext.BaseDirectory, "Resources", "Map", "Map_Tall.txt"), "56,60," + grid + grid + grid);
+        System_CreateMap.loadMapName = "Map_Tall";
+        System_CreateMap.isReload = true;
+        Harness.Frames(1);
+        wizard.ReplacePosition(new Vector2(50 * 16, 50 * 16));
+        Harness.Frames(1);
+        Assert.True(MapObject("Tile_01", 50, 58).activeSelf && MapObject("Tile_01", 39, 37).activeSelf);
+        Assert.False(MapObject("Tile_01", 50, 36).activeSelf || MapObject("Tile_01", 38, 50).activeSelf);
     }
 
     /// <summary>Job 16: a selection turns camera focusing on until every party view carries a CameraVisibleManager.</summary>
