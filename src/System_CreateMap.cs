@@ -48,7 +48,7 @@ public class System_CreateMap : IExecuteSystem, IInitializeSystem
         }
         else
         {
-            RednerHide();
+            RenderHide();
         }
     }
 
@@ -80,7 +80,7 @@ public class System_CreateMap : IExecuteSystem, IInitializeSystem
         return new Vector2[2] { min, max };
     }
 
-    public void RednerHide()
+    public void RenderHide()
     {
         int playId = System_PlayerInit.GetSelectPlayer();
 
@@ -262,22 +262,20 @@ public class System_CreateMap : IExecuteSystem, IInitializeSystem
         }
         ++readIndex;
 
-        // The names are swapped here: mapHeight is the width and mapWidth is the height. The loops
-        // and array shapes below rely on this.
-        int mapHeight = sizeW;
-        int mapWidth = sizeH;
+        int mapWidth = sizeW;
+        int mapHeight = sizeH;
 
         int gridWidth = 16;
         int gridHeight = 16;
 
-        MyPathNode[,] nodes = new MyPathNode[mapHeight, mapWidth];
-        objects = new GameEntity[mapWidth, mapHeight];
+        MyPathNode[,] nodes = new MyPathNode[mapWidth, mapHeight];
+        objects = new GameEntity[mapHeight, mapWidth];
 
         int rerollingIndex = 0;
 
-        for (int j = 0; j < mapWidth; j++)
+        for (int j = 0; j < mapHeight; j++)
         {
-            for (int i = 0; i < mapHeight; i++)
+            for (int i = 0; i < mapWidth; i++)
             {
                 //타일 생성
                 GameEntity t = game.CreateEntity();
@@ -309,10 +307,10 @@ public class System_CreateMap : IExecuteSystem, IInitializeSystem
 
         MoveLogic.Clear();
 
-        MoveLogic.SetaStar(nodes, null, mapHeight, mapWidth, gridWidth, gridHeight, gridWidth, gridHeight, rerollingIndex);
+        MoveLogic.SetaStar(nodes, null, mapWidth, mapHeight, gridWidth, gridHeight, gridWidth, gridHeight, rerollingIndex);
 
         // The visible window is applied right after loading.
-        RednerHide();
+        RenderHide();
     }
 
     public static string loadMapName = string.Empty;
