@@ -219,9 +219,9 @@ public class System_AIBattle : IExecuteSystem
     /// Picks the next skill by weighted chance and starts an Attack once charge and range allow. It
     /// only acts while no Attack is running.
     /// </summary>
-    public bool AddAttack(GameEntity entity, GameEntity targetEentity)
+    public bool AddAttack(GameEntity entity, GameEntity targetEntity)
     {
-        if (!entity.hasPosition || !targetEentity.hasPosition)
+        if (!entity.hasPosition || !targetEntity.hasPosition)
         {
             return false;
         }
@@ -318,7 +318,7 @@ public class System_AIBattle : IExecuteSystem
                     }
                 }
 
-                float dist = CommonMathLogic.GetDist(entity.position.value, targetEentity.position.value);
+                float dist = CommonMathLogic.GetDist(entity.position.value, targetEntity.position.value);
                 if (dist < attackRange)
                 {
                     // The charge is reduced by the cost rather than reset, so any excess above the
@@ -518,7 +518,7 @@ public class System_AIBattle : IExecuteSystem
             }
 
             // The timer counts down 0.1 per tick, matching the cooldown steps above.
-            entity.aIBattle.aiLifeRunTime -= (float)0.1;
+            entity.aIBattle.aiLifeRunTime -= 0.1f;
         }
     }
 }
@@ -890,7 +890,7 @@ public class System_AIMove : IExecuteSystem
                 }
             }
 
-            entity.aIMove.aiLifeRunTime -= (float)0.1;
+            entity.aIMove.aiLifeRunTime -= 0.1f;
         }
     }
 }

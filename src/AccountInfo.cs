@@ -96,16 +96,16 @@ public class AccountInfo
         PlayerCharacterInfo targetInfo = GetUseCharacter(TargetID);
         if (targetInfo == null) return(EquipAddStat);
 
-        foreach (var equpinfo in targetInfo.EquipInfo)
+        foreach (var equipInfo in targetInfo.EquipInfo)
         {
-            EquipAddStat.Str += equpinfo.Str;
-            EquipAddStat.Dex += equpinfo.Dex;
-            EquipAddStat.Wis += equpinfo.Wis;
-            EquipAddStat.HP += equpinfo.HP;
-            EquipAddStat.Speed += equpinfo.Speed;
-            EquipAddStat.AttackSpeed += equpinfo.AttackSpeed;
-            EquipAddStat.PhysicalDamage += equpinfo.PhysicalDamage;
-            EquipAddStat.MagicalDamage += equpinfo.MagicalDamage;
+            EquipAddStat.Str += equipInfo.Str;
+            EquipAddStat.Dex += equipInfo.Dex;
+            EquipAddStat.Wis += equipInfo.Wis;
+            EquipAddStat.HP += equipInfo.HP;
+            EquipAddStat.Speed += equipInfo.Speed;
+            EquipAddStat.AttackSpeed += equipInfo.AttackSpeed;
+            EquipAddStat.PhysicalDamage += equipInfo.PhysicalDamage;
+            EquipAddStat.MagicalDamage += equipInfo.MagicalDamage;
         }
 
         return (EquipAddStat);
@@ -134,7 +134,7 @@ public class AccountInfo
         {
             if (CacheInventory.ItemInfos.TryGetValue(itemKey, out itemCount))
             {
-                CacheInventory.ItemInfos[itemKey] = (int)(itemCount + Amount);
+                CacheInventory.ItemInfos[itemKey] = itemCount + Amount;
             }
             else
             {
@@ -145,7 +145,7 @@ public class AccountInfo
         {
             if (CacheInventory.ItemInfos.TryGetValue(itemKey, out itemCount))
             {
-                CacheInventory.ItemInfos[itemKey] = (int)(itemCount + Amount);
+                CacheInventory.ItemInfos[itemKey] = itemCount + Amount;
             }
             else
             {
@@ -340,16 +340,16 @@ public class AccountInfo
             Dictionary<int, PlayerCharacterInfo> players = new Dictionary<int, PlayerCharacterInfo>();
             foreach (var u in UseCharacters)
             {
-                int myjop = 0;
+                int jobOrder = 0;
                 Loader_PlayerInfo loaderInfo = InGameDataManager.GetPlayerInfo(u.JobID);
                 switch (loaderInfo.Basejob)
                 {
-                    case BaseJob.Str: myjop = 2; break;
-                    case BaseJob.Wis: myjop = 0; break;
-                    case BaseJob.Dex: myjop = 1; break;
+                    case BaseJob.Str: jobOrder = 2; break;
+                    case BaseJob.Wis: jobOrder = 0; break;
+                    case BaseJob.Dex: jobOrder = 1; break;
                 }
 
-                players.Add(myjop, u);
+                players.Add(jobOrder, u);
             }
             UseCharacters.Clear();
 
@@ -380,7 +380,7 @@ public class AccountInfo
     {
         foreach (var u in UseCharacters)
         {
-            var d = u.OnMergedToStat();
+            u.OnMergedToStat();
 
         }
 

@@ -160,14 +160,11 @@ public class EntityModel
         }
         entity.AddPosition(baseEntity.position.value);
         // The offset is zero, so the effect sits exactly on the base entity. The base also needs
-        // characterStat and direction, or the lines below throw.
+        // a direction, or the last line throws.
         entity.AddChildPositionSync(baseEntity.GetID(), 0, 0);
         entity.AddReserveDestroy(DestroyTime);
-        int LoaderID = baseEntity.characterStat.LoaderID;
 
-        Prefab buffPrefab = prefab;
-
-        entity.AddResource(true, buffPrefab, 0);
+        entity.AddResource(true, prefab, 0);
         entity.isAsyncPosition = true;
 
         entity.isOrderLayer = true;
@@ -188,7 +185,7 @@ public class EntityModel
 
         // Offset x is -6 and y is -1, so the charge effect sits slightly left of and below the
         // base.
-        int OffsetPosX = -1 *6;
+        int OffsetPosX = -6;
 
         int offsetPosY = -1;
         
@@ -211,13 +208,13 @@ public class EntityModel
         }
         else
         {
-            Loader_MonsterInfo monFo = InGameDataManager.GetMonsterInfo(LoaderID);
-            if (monFo == null)
+            Loader_MonsterInfo monsterInfo = InGameDataManager.GetMonsterInfo(LoaderID);
+            if (monsterInfo == null)
             {
                 entity.Remove();
                 return null;
             }
-            chargePrefab = monFo.ChargeEffect;
+            chargePrefab = monsterInfo.ChargeEffect;
         }
 
         // A character with no charge effect set gets no entity at all.
@@ -739,7 +736,7 @@ public class EntityModel
         entity.AddResource(false, prefab, 0);
 
         //상태창은 머리위로 겹치도록 붙인다.
-        Position.y += (27);
+        Position.y += 27;
         entity.AddPosition(Position);
         return entity;
     }

@@ -19,28 +19,28 @@ public class System_AddMove : IExecuteSystem
 
     public void Execute()
     {
-        foreach (var entitiy in _moves.GetEntities())
+        foreach (var entity in _moves.GetEntities())
         {
             Vector2 dir = Vector2.zero;
             // Direction is in degrees; for example, 90 gives (0, 1).
-            dir.x = Mathf.Cos(entitiy.direction.value * Mathf.Deg2Rad);
-            dir.y = Mathf.Sin(entitiy.direction.value * Mathf.Deg2Rad);
+            dir.x = Mathf.Cos(entity.direction.value * Mathf.Deg2Rad);
+            dir.y = Mathf.Sin(entity.direction.value * Mathf.Deg2Rad);
 
-            float finalSpeed = entitiy.speed.speed;
-            if (entitiy.hasAIBattle && entitiy.hasSkillOption_Slow)
+            float finalSpeed = entity.speed.speed;
+            if (entity.hasAIBattle && entity.hasSkillOption_Slow)
             {
-                finalSpeed -= (float)entitiy.skillOption_Slow.Speed;
+                finalSpeed -= (float)entity.skillOption_Slow.Speed;
                 if (finalSpeed <= 0)
                     finalSpeed = 0;
             }
             float speed = finalSpeed * Time.deltaTime;
 
-            Vector2 v2 = entitiy.position.value + dir.normalized * speed;
+            Vector2 v2 = entity.position.value + dir.normalized * speed;
 
             // Moves into a wall tile are dropped for this frame rather than slid along the wall.
             if (MoveLogic.IsWallTile(v2, 16) == false)
             {
-                entitiy.ReplacePosition(v2);
+                entity.ReplacePosition(v2);
             }
         }
 

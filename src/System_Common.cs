@@ -18,9 +18,9 @@ public class System_Common : IExecuteSystem
 
     void IExecuteSystem.Execute()
     {
-        var group1 = commonGroup.GetEntities();
+        var reserveEntities = commonGroup.GetEntities();
 
-        foreach (var e in group1)
+        foreach (var e in reserveEntities)
         {
             if (e.hasReserveDestroy)
             {
@@ -35,9 +35,9 @@ public class System_Common : IExecuteSystem
              }
         }
 
-        var group2 = hitCharacter.GetEntities();
+        var hitEntities = hitCharacter.GetEntities();
 
-        foreach (var e in group2)
+        foreach (var e in hitEntities)
         {
             if (e.hasHitCharacter)
             {

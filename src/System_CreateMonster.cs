@@ -18,7 +18,7 @@ public class System_CreateMonster : IExecuteSystem, IInitializeSystem
     public int deleteCount;
     public int nextStageCount;
 
-    public System_CreateMonster(Contexts contexts) : base()
+    public System_CreateMonster(Contexts contexts)
     {
         game = contexts.game;
     }

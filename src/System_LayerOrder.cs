@@ -28,7 +28,7 @@ public class System_LayerOrder : ReactiveSystem<GameEntity>
             if (e.hasPosition == false) continue;
             SpriteRenderer spriteRenderer = e.view.gameObject.GetComponent<SpriteRenderer>();
             if (spriteRenderer != null)
-                spriteRenderer.sortingOrder = -(Mathf.FloorToInt(e.position.value.y * 1));
+                spriteRenderer.sortingOrder = -(Mathf.FloorToInt(e.position.value.y));
         }
     }
 }

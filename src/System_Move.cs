@@ -19,13 +19,13 @@ public class System_Move : IExecuteSystem
     public void Execute()
     {
         // GetEntities returns a snapshot, so removing FixedTargetMove inside the loop is allowed.
-        foreach (var entitiy in _moves.GetEntities())
+        foreach (var entity in _moves.GetEntities())
         {
-            if (entitiy.hasPosition == false) continue;
+            if (entity.hasPosition == false) continue;
             // Entities that are attacking stay in place without losing their move.
-            if (entitiy.hasAttack) continue;
+            if (entity.hasAttack) continue;
 
-            var move = entitiy.fixedTargetMove;
+            var move = entity.fixedTargetMove;
 
             Vector2 target = new Vector2(move.target.x, move.target.y);
             LinkedList<MyPathNode> path = move.path;
@@ -41,7 +41,7 @@ public class System_Move : IExecuteSystem
             {
                 if (move.path == null)
                 {
-                    entitiy.RemoveFixedTargetMove();
+                    entity.RemoveFixedTargetMove();
                     continue;
                 }
 
@@ -57,19 +57,19 @@ public class System_Move : IExecuteSystem
             target = MoveLogic.MinMaxVector(target);
             target = MoveLogic.TilePositionVector(target);
 
-            float finalSpeed = entitiy.speed.speed;
-            if (entitiy.hasAIBattle && entitiy.hasSkillOption_Slow)
+            float finalSpeed = entity.speed.speed;
+            if (entity.hasAIBattle && entity.hasSkillOption_Slow)
             {
                 // Slow only applies to entities with AIBattle, and speed is clamped at zero so it
                 // never moves backwards.
-                finalSpeed -= (float)entitiy.skillOption_Slow.Speed;
+                finalSpeed -= (float)entity.skillOption_Slow.Speed;
                 if (finalSpeed <= 0)
                     finalSpeed = 0;
             }
             float speed = finalSpeed * Time.deltaTime;
 
 
-            Vector2 diff = target - entitiy.position.value;
+            Vector2 diff = target - entity.position.value;
             float v = diff.magnitude;
             // Snap when the target is within this frame's step; follow-circle moves never finish
             // this way.
@@ -78,20 +78,20 @@ public class System_Move : IExecuteSystem
                 if (move.moveType == MoveType.AStarMove)
                 {
                     // Pops the reached node, and when none remains the whole move ends.
-                    if (MoveLogic.RemoveFirstValue(entitiy.fixedTargetMove.path) == false)
+                    if (MoveLogic.RemoveFirstValue(entity.fixedTargetMove.path) == false)
                     {
-                        entitiy.ReplacePosition(target);
-                        entitiy.fixedTargetMove.path = null;
-                        entitiy.RemoveFixedTargetMove();
+                        entity.ReplacePosition(target);
+                        entity.fixedTargetMove.path = null;
+                        entity.RemoveFixedTargetMove();
                     }
                     else
                     {
-                        entitiy.ReplacePosition(target);
+                        entity.ReplacePosition(target);
                     }
                 }
                 else
                 {
-                    entitiy.RemoveFixedTargetMove();
+                    entity.RemoveFixedTargetMove();
                     continue;
                 }
                 
@@ -102,22 +102,22 @@ public class System_Move : IExecuteSystem
 
                 if (move.moveType == MoveType.FollowCircleMove)
                 {
-                    if(entitiy.hasSkillOption_Follow == false)
+                    if(entity.hasSkillOption_Follow == false)
                     {
-                        entitiy.RemoveFixedTargetMove();
+                        entity.RemoveFixedTargetMove();
                         continue;
                     }
 
-                    if(entitiy.hasTargetID == false)
+                    if(entity.hasTargetID == false)
                     {
-                        entitiy.RemoveFixedTargetMove();
+                        entity.RemoveFixedTargetMove();
                         continue;
                     }
 
-                    var otherEntity = EntityGenerator.GetEntity(entitiy.targetID.ID);
+                    var otherEntity = EntityGenerator.GetEntity(entity.targetID.ID);
                     if(otherEntity == null)
                     {
-                        entitiy.RemoveFixedTargetMove();
+                        entity.RemoveFixedTargetMove();
                         continue;
                     }
 
@@ -126,18 +126,18 @@ public class System_Move : IExecuteSystem
                         continue;
                     }
 
-                    var angleVector = CommonMathLogic.GetAngleToVector(entitiy.direction.value);
+                    var angleVector = CommonMathLogic.GetAngleToVector(entity.direction.value);
                     // Orbit: the position is computed from the angle before it advances; the angle
                     // wraps at 360, so 350 + 20 gives 10.
-                    entitiy.direction.value += entitiy.skillOption_Follow.AngleSpeed;
-                    entitiy.direction.value = entitiy.direction.value % 360;
-                    v2 = otherEntity.position.value + angleVector.normalized * entitiy.skillOption_Follow.RangeValue;
+                    entity.direction.value += entity.skillOption_Follow.AngleSpeed;
+                    entity.direction.value = entity.direction.value % 360;
+                    v2 = otherEntity.position.value + angleVector.normalized * entity.skillOption_Follow.RangeValue;
                 }
                 else
                 {
-                    entitiy.direction.value = CommonMathLogic.GetAngle(entitiy.position.value, target);
+                    entity.direction.value = CommonMathLogic.GetAngle(entity.position.value, target);
 
-                    v2 = entitiy.position.value + diff.normalized * speed;
+                    v2 = entity.position.value + diff.normalized * speed;
                 }
 
                 
@@ -168,12 +168,12 @@ public class System_Move : IExecuteSystem
                     }
                     else
                     {
-                        entitiy.ReplacePosition(v2);
+                        entity.ReplacePosition(v2);
                     }
                 }
                 else
                 {
-                    entitiy.ReplacePosition(v2);
+                    entity.ReplacePosition(v2);
                 }
             }
         }

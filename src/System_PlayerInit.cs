@@ -19,7 +19,7 @@ public class System_PlayerInit : IInitializeSystem, IExecuteSystem
 
     public static bool isCameraFocusing = false;
 
-    public System_PlayerInit(Contexts contexts) : base()
+    public System_PlayerInit(Contexts contexts)
     {
         game = contexts.game;
     }
@@ -225,24 +225,24 @@ public class System_PlayerInit : IInitializeSystem, IExecuteSystem
             int count = 0;
             foreach (var i in g_AccountInfo.UseCharacters)
             {
-                var ee = EntityGenerator.GetEntity(i.EntityID);
+                var entity = EntityGenerator.GetEntity(i.EntityID);
 
                 // Revives dead characters by restoring sprite alpha and clearing respawn time.
-                if(ee.isDieCharacter)
+                if(entity.isDieCharacter)
                 {
-                    var c = ee.view.gameObject.GetComponent<SpriteRenderer>();
-                    var cl = c.color;
-                    cl.a = 1;
-                    c.color = cl;
+                    var spriteRenderer = entity.view.gameObject.GetComponent<SpriteRenderer>();
+                    var color = spriteRenderer.color;
+                    color.a = 1;
+                    spriteRenderer.color = color;
                     i.RezenTime = 0;
-                    ee.isDieCharacter = false;
+                    entity.isDieCharacter = false;
                 }
 
                 // Party members are placed in a row starting at tile (50, 50), one tile apart on
                 // x.
                 Vector2 pos = MoveLogic.TilePositionVector(new Vector2(50 + count, 50));
                 count++;
-                ee.position.value = pos;
+                entity.position.value = pos;
                 i.Stat.MinHP = i.Stat.MaxHP;
 
                 i.OnMergedToEntity();
@@ -453,8 +453,8 @@ public class System_PlayerInit : IInitializeSystem, IExecuteSystem
                     EntityModel.UI_HPBarEntityModel(EntityGenerator.AddEntity(game), Prefab.HPBar_01, id, 100);
                     EntityModel.UI_CoolTimeBarEntityModel(EntityGenerator.AddEntity(game), Prefab.CoolTimeBar_01, id, 100);
                     EntityModel.UI_CharacterNameEntityModel(EntityGenerator.AddEntity(game), Prefab.CharName_White, id, loader.Name);
-                    var ss = g_AccountInfo.SetCharacterInfo(id, loader.Name, loader.ID, false);
-                    ss.OnMergedToStat();
+                    var info = g_AccountInfo.SetCharacterInfo(id, loader.Name, loader.ID, false);
+                    info.OnMergedToStat();
 
                     if (countChar == 0)
                     {

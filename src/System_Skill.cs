@@ -212,12 +212,6 @@ public class System_Skill : IExecuteSystem
             {
                 continue;
             }
-            // adjustHitRange (at least 100) is computed but not used below.
-            double adjustHitRange = skillEntity.skill.HitRange * 2;
-            if(adjustHitRange < 100)
-            {
-                adjustHitRange = 100;
-            }
             Vector2 position = skillEntity.position.value;
             
             
@@ -246,7 +240,7 @@ public class System_Skill : IExecuteSystem
             // enum, and not dead.
             GameEntity[] anyCharacters = anyEntities.Where(i => 
                                                             (i.characterType.type != skillEntity.characterType.GetCommonCharType()) &&
-                                                            ((int)(i.characterType.type) <= (int)CharacterType.Player) && 
+                                                            (i.characterType.type <= CharacterType.Player) && 
                                                             i.isDieCharacter != true)
                                                             .ToArray();
             bool isHit = false;
@@ -328,7 +322,7 @@ public class System_Skill : IExecuteSystem
                         EntityModel.UI_DamageMetterEntityModel(UIEntity, damageMetter_prefab, ConvertDamage, characterEntity.position.value);
                         if(skillEntity.skill.IsCritical)
                         {
-                            //Crtical
+                            //Critical
                             var UI_criticalEntity = EntityGenerator.AddEntity(gameContexts);
                             EntityModel.UI_DamageStateEntityModel(UI_criticalEntity, Prefab.DamageState, "Critical!!", 1.5, characterEntity.position.value);
                         }
@@ -391,12 +385,12 @@ public class System_Skill : IExecuteSystem
                                 baseEntity.characterStat.MinHP += HealValue;
                                 // The heal number is shown on every life-steal, and HP is capped at
                                 // MaxHP.
-                                var UISpirteEntity = EntityGenerator.AddEntity(gameContexts);
+                                var UIHealEntity = EntityGenerator.AddEntity(gameContexts);
                                 if (baseEntity.characterStat.MinHP > baseEntity.characterStat.MaxHP)
                                 {
                                     baseEntity.characterStat.MinHP = baseEntity.characterStat.MaxHP;
                                 }
-                                EntityModel.UI_DamageMetterEntityModel(UISpirteEntity, Prefab.DamageMetter_03, HealValue, baseEntity.position.value);
+                                EntityModel.UI_DamageMetterEntityModel(UIHealEntity, Prefab.DamageMetter_03, HealValue, baseEntity.position.value);
                             }
                         }
 
@@ -474,7 +468,6 @@ public class System_Skill : IExecuteSystem
                             }
                             else
                             {
-                                var reAvaliableCharacters = System_PlayerInit.g_AccountInfo.LiveCharacters();
                                 var useCharacter = System_PlayerInit.g_AccountInfo.GetUseCharacter(characterEntity.GetID());
                                 if (useCharacter == null) continue;
                                 // A dead player character fades out and waits for a respawn timer
@@ -486,10 +479,10 @@ public class System_Skill : IExecuteSystem
                                 characterEntity.isDieCharacter = true;
                                 useCharacter.RezenTime = 500;
 
-                                var LiveCharatcers = System_PlayerInit.g_AccountInfo.LiveCharacters();
+                                var liveCharacters = System_PlayerInit.g_AccountInfo.LiveCharacters();
                                 // When no character is left alive, the stage is left and the
                                 // target loop stops.
-                                if (LiveCharatcers.Count() == 0)
+                                if (liveCharacters.Count() == 0)
                                 {
                                     if (System_PlayerInit.g_AccountInfo.isFirstDie == false)
                                     {

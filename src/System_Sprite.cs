@@ -17,29 +17,29 @@ public class System_Sprite : IExecuteSystem
     public void Execute()
     {
         GameEntity[] entities = game.GetEntities();
-        foreach (var entitie in entities)
+        foreach (var entity in entities)
         {
-            if (entitie.hasDirection == false || entitie.isSprite == false || entitie.hasView == false)
+            if (entity.hasDirection == false || entity.isSprite == false || entity.hasView == false)
                 continue;
             // Entities whose GameObject has been destroyed are dropped so later systems don't use
             // them.
-            if(entitie.view.gameObject == null)
+            if(entity.view.gameObject == null)
             {
-                entitie.Remove();
+                entity.Remove();
                 continue;
             }
 
-            SpriteAnimation anim = entitie.view.gameObject.GetComponent<SpriteAnimation>();
-            AnimationType animType = anim.GetTypeToAngle(entitie.direction.value);
+            SpriteAnimation anim = entity.view.gameObject.GetComponent<SpriteAnimation>();
+            AnimationType animType = anim.GetTypeToAngle(entity.direction.value);
             
             // Idle entities and ones that have reached their normal-move end stand, facing their
             // direction.
-            if ((entitie.isAddMove || entitie.hasFixedTargetMove) == false && entitie.hasAttack == false)
+            if ((entity.isAddMove || entity.hasFixedTargetMove) == false && entity.hasAttack == false)
             {
                 anim.ChangeAnimation(animType, 5);
                 anim.ChangeStand();
             }
-            else if(entitie.hasFixedTargetMove && entitie.fixedTargetMove.moveType == MoveType.NormalMove)
+            else if(entity.hasFixedTargetMove && entity.fixedTargetMove.moveType == MoveType.NormalMove)
             {
                 anim.ChangeAnimation(animType, 5);
                 anim.ChangeStand();
@@ -70,7 +70,7 @@ public class System_Sprite : IExecuteSystem
 
                 // While attacking the sprite stands, because only the flip changes during an
                 // attack.
-                if (entitie.hasAttack)
+                if (entity.hasAttack)
                 {
                     anim.ChangeStand();
                 }
