@@ -7,9 +7,9 @@ using Xunit;
 using static Harness;
 
 /// <summary>
-/// One test a job (jobs 1 to 8 of JOBS.md), through the scenes and systems as the game joins them.
+/// The title, the battle and the waves, through the scenes and systems as the game joins them.
 /// </summary>
-public class JobTests
+public class BattleTests
 {
     static GameEntity[] Monsters() => System_CreateMonster.monsters.Select(EntityGenerator.GetEntity).ToArray();
 
@@ -42,7 +42,7 @@ public class JobTests
         return true;
     }
 
-    /// <summary>Job 1: the title opens 10_Opening without a save, 02_InGame with one, and stays on a failure.</summary>
+    /// <summary>The title opens 10_Opening without a save, 02_InGame with one, and stays on a failure.</summary>
     [Fact]
     public void TitleOpensTheOpeningOrTheGame()
     {
@@ -71,7 +71,7 @@ public class JobTests
         Assert.NotNull(GameObject.Find("Title"));
     }
 
-    /// <summary>Job 2: the party at (50,50)..(52,52) with bars and names, first selected; wave 0; story once.</summary>
+    /// <summary>The party at (50,50)..(52,52) with bars and names, first selected; wave 0; story once.</summary>
     [Fact]
     public void InGameStartPlacesThePartyAndTheFirstWave()
     {
@@ -96,7 +96,7 @@ public class JobTests
         Assert.Single(Harness.Labels(), l => l.StartsWith("Knight: Monsters are near the village."));
     }
 
-    /// <summary>Job 3: units charge to the CoolTime, then cast with charge effect and name; Stun stops it.</summary>
+    /// <summary>Units charge to the CoolTime, then cast with charge effect and name; Stun stops it.</summary>
     [Fact]
     public void AutoBattleChargesThenCastsAndStunStopsAttacks()
     {
@@ -136,7 +136,7 @@ public class JobTests
         Assert.Equal(0.5, party[1].characterStat.AttackSpeed);
     }
 
-    /// <summary>Job 4: hits land less defence, with a number and a flash that fades; a heal raises an ally.</summary>
+    /// <summary>Hits land less defence, with a number and a flash that fades; a heal raises an ally.</summary>
     [Fact]
     public void SkillsDamageAfterDefenceFlashAndHeal()
     {
@@ -161,7 +161,7 @@ public class JobTests
         Assert.Equal(218, party[1].characterStat.MinHP + party[2].characterStat.MinHP);
     }
 
-    /// <summary>Job 5: moves stop at walls or go round them, views follow sorted by y; stunned units stay.</summary>
+    /// <summary>Moves stop at walls or go round them, views follow sorted by y; stunned units stay.</summary>
     [Fact]
     public void MovementStopsAtWallsAndGoesRoundThem()
     {
@@ -184,7 +184,7 @@ public class JobTests
         Assert.Equal(stunned, units.Skip(1).Select(u => u.position.value));
     }
 
-    /// <summary>Job 6: a killed Goblin leaves map and list, drops a sword and a rune; toasts, tutorials once.</summary>
+    /// <summary>A killed Goblin leaves map and list, drops a sword and a rune; toasts, tutorials once.</summary>
     [Fact]
     public void KilledMonsterIsRemovedAndDrops()
     {
@@ -205,7 +205,7 @@ public class JobTests
         Assert.Single(Harness.Labels(), l => l.StartsWith("새로운 룬을 얻었어요"));
     }
 
-    /// <summary>Job 7: a member below 0 HP fades and waits; with none alive a tutorial and a stage reload.</summary>
+    /// <summary>A member below 0 HP fades and waits; with none alive a tutorial and a stage reload.</summary>
     [Fact]
     public void DeadPartyFadesAndTheStageReloads()
     {
@@ -230,7 +230,7 @@ public class JobTests
         Assert.Equal(0, Account.WaveNumber);
     }
 
-    /// <summary>Job 8: wave clears give exp, levels, next wave; last wave: StageMax, heal, save; then ending.</summary>
+    /// <summary>Wave clears give exp, levels, next wave; last wave: StageMax, heal, save; then ending.</summary>
     [Fact]
     public void WavesGiveLevelsAndTheLastWaveClearsTheStage()
     {

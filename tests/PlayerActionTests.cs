@@ -6,7 +6,10 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using static Harness;
 
-public class JobTests2
+/// <summary>
+/// What the player does: stage loads, taps, job changes, the account, saves, the UI and the map view.
+/// </summary>
+public class PlayerActionTests
 {
     static void Click(float x, float y)
     {
@@ -30,7 +33,7 @@ public class JobTests2
             && o.transform.position.x == x * 16 && o.transform.position.y == y * 16);
     }
 
-    /// <summary>Job 9: StageLoad refuses a stage no living character has the level for; otherwise saves and loads step by step.</summary>
+    /// <summary>StageLoad refuses a stage no living character has the level for; otherwise saves and loads step by step.</summary>
     [Fact]
     public void StageLoadIsRefusedBelowNeedLevelAndElseLoadsOneStepAFrame()
     {
@@ -64,7 +67,7 @@ public class JobTests2
         Assert.Contains(tile, Host.LiveObjects);
     }
 
-    /// <summary>Job 10: with auto moving off a click walks the selected character around the wall; a click on a wall does nothing.</summary>
+    /// <summary>With auto moving off a click walks the selected character around the wall; a click on a wall does nothing.</summary>
     [Fact]
     public void TapWalksTheSelectedCharacterAlongAPathAndIgnoresWalls()
     {
@@ -89,7 +92,7 @@ public class JobTests2
         Assert.Equal(new Vector2(43, 50), Tile(wizard));
     }
 
-    /// <summary>Job 11: JobChange turns the Knight into a Paladin on the same entity, keeps the chosen skill and the party order, returns the equipment.</summary>
+    /// <summary>JobChange turns the Knight into a Paladin on the same entity, keeps the chosen skill and the party order, returns the equipment.</summary>
     [Fact]
     public void JobChangeMakesThePaladinOnTheSameEntity()
     {
@@ -118,7 +121,7 @@ public class JobTests2
         Assert.Equal(new[] { 3111, 3011 }, shown.skillList.SkillList.Select(s => s.SkillID));
     }
 
-    /// <summary>Job 12: the inventory counts, first-stage marks, living characters, selection and the equipment and rune sums of a target.</summary>
+    /// <summary>The inventory counts, first-stage marks, living characters, selection and the equipment and rune sums of a target.</summary>
     [Fact]
     public void AccountKeepsInventorySelectionAndStatSums()
     {
@@ -149,7 +152,7 @@ public class JobTests2
         Assert.Equal(0, Account.GetRuneTotalAddStat(-1).Str);
     }
 
-    /// <summary>Job 13: Save writes the current stats; the next start loads them, the title goes to 02_InGame and the party comes back with full HP.</summary>
+    /// <summary>Save writes the current stats; the next start loads them, the title goes to 02_InGame and the party comes back with full HP.</summary>
     [Fact]
     public void SavedAccountIsLoadedAtTheNextStartWithFullHP()
     {
@@ -175,7 +178,7 @@ public class JobTests2
         Assert.All(party, e => Assert.Equal(e.characterStat.MaxHP, e.characterStat.MinHP));
     }
 
-    /// <summary>Job 14: the gold label, taps on and off the UI, the back key and the quit button.</summary>
+    /// <summary>The gold label, taps on and off the UI, the back key and the quit button.</summary>
     [Fact]
     public void TouchManagerClosesPanelsOnTapsOutsideAndOnTheBackKey()
     {
@@ -205,7 +208,7 @@ public class JobTests2
         Assert.True(Application.quitRequested && File.Exists(dir + "/AccountInfo.json"));
     }
 
-    /// <summary>Job 15: only the map around the selected character is shown, refreshed once it has moved 50 units.</summary>
+    /// <summary>Only the map around the selected character is shown, refreshed once it has moved 50 units.</summary>
     [Fact]
     public void MapShowsOnlyTheWindowAroundTheSelectedCharacter()
     {
@@ -238,7 +241,7 @@ public class JobTests2
         Assert.False(MapObject("Tile_01", 50, 36).activeSelf || MapObject("Tile_01", 38, 50).activeSelf);
     }
 
-    /// <summary>Job 16: a selection turns camera focusing on until every party view carries a CameraVisibleManager.</summary>
+    /// <summary>A selection turns camera focusing on until every party view carries a CameraVisibleManager.</summary>
     [Fact]
     public void CameraFocusingEndsOnceThePartyViewsAreThere()
     {
