@@ -410,7 +410,7 @@ public class EntityModel
             {
                 // Guard summons take the caster's type shifted by 2 in the CharacterType enum and
                 // get no SummonBase link.
-                monEntity.ReplaceCharacterType((CharacterType)(baseEntity.characterType.type + 2));
+                monEntity.ReplaceCharacterType(baseEntity.characterType.type + 2);
             }
             else
             {

@@ -62,7 +62,7 @@ public class System_AddResource : ReactiveSystem<GameEntity>
                         if(entity.resource.prefab == Prefab.Tile_01)
                         {
                             TileChangeScript tileChangeScript = instanceObj.GetComponent<TileChangeScript>();
-                            tileChangeScript.OnSpriteChange((int)entity.resource.subNumber);
+                            tileChangeScript.OnSpriteChange(entity.resource.subNumber);
                             GameObject.Destroy(tileChangeScript);
                         }
                     }
